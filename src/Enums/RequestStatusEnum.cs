@@ -5,5 +5,6 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Enums
         Accepted_By_LanviTix = 1,
         Rejected_By_LanviTix = 2,
         Unexpected_Error = 3,
+        Processed = 4,
     }
 }
