@@ -54,8 +54,8 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
         {
             return new A66ClientResponseModel
             {
-                ApiToken = a66ClientRequestModel._token,
-                RequestId = a66ClientRequestModel._requestModel?.RequestId,
+                ApiToken = a66ClientRequestModel?._token,
+                RequestId = a66ClientRequestModel?._requestModel?.RequestId,
                 ErrorMessage = ex.Message,
                 RequestStatus = RequestStatusEnum.Unexpected_Error,
             };

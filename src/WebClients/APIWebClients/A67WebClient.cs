@@ -58,12 +58,10 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
         /// </summary>
         private A67ClientResponseModel CreateRequestFailureResponse(A67ClientRequestModel a67ClientRequestModel, Exception ex)
         {
-            // If the input object itself is null, reading _token here throws and the exception
-            // leaves Execute.
             return new A67ClientResponseModel
             {
-                ApiToken = a67ClientRequestModel._token,
-                RequestId = a67ClientRequestModel._requestModel?.RequestId,
+                ApiToken = a67ClientRequestModel?._token,
+                RequestId = a67ClientRequestModel?._requestModel?.RequestId,
                 ErrorMessage = ex.Message,
                 RequestStatus = RequestStatusEnum.Unexpected_Error,
             };

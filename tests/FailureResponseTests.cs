@@ -9,7 +9,7 @@ using ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients;
 
 namespace ZALVINIA.LanviTix.SDK.CKYC.Tests
 {
-    public class A66WebClientTests
+    public class FailureResponseTests
     {
         static byte[] Key(string name) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "keys", name));
 
@@ -33,6 +33,18 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Tests
             Assert.Equal(RequestStatusEnum.Unexpected_Error, response.RequestStatus);
             Assert.Equal("R-1", response.RequestId);
             Assert.Contains("refused", response.ErrorMessage);
+        }
+
+        [Fact]
+        public void NullRequestModelComesBackAsUnexpectedError()
+        {
+            var search = new A66WebClient().Execute(null);
+            var download = new A67WebClient().Execute(null);
+
+            Assert.Equal(RequestStatusEnum.Unexpected_Error, search.RequestStatus);
+            Assert.Equal("Input parameter object cannot be empty", search.ErrorMessage);
+            Assert.Equal(RequestStatusEnum.Unexpected_Error, download.RequestStatus);
+            Assert.Equal("Input parameter object cannot be empty", download.ErrorMessage);
         }
     }
 }
