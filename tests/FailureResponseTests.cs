@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using Xunit;
 using ZALVINIA.LanviTix.SDK.CKYC.Enums;
 using ZALVINIA.LanviTix.SDK.CKYC.Models.A66.ClientModel;
@@ -11,22 +7,11 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Tests
 {
     public class FailureResponseTests
     {
-        static byte[] Key(string name) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "keys", name));
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         [Fact]
         public void TransportFailureComesBackAsUnexpectedError()
         {
             var data = new A66RequestData { RequestId = "R-1", IDType = "PAN", IDNumber = "ABCDE1234F" };
-            var model = new A66ClientRequestModel("token", Key("client.pfx"), Key("registry.cer"), data, "stubpass", $"http://127.0.0.1:{FreePort()}/");
+            var model = new A66ClientRequestModel("token", TestSupport.Key("client.pfx"), TestSupport.Key("registry.cer"), data, TestSupport.Password, TestSupport.FreeLoopbackUrl());
 
             var response = new A66WebClient().Execute(model);
 
