@@ -273,8 +273,8 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Extensions
             }
 
             str = str.Replace(Environment.NewLine, replaceWith);
-            str = str.Replace("\n", replaceWith);
             str = str.Replace("\r\n", replaceWith);  // to remove carriage return
+            str = str.Replace("\n", replaceWith);
             return str;
         }
 
@@ -429,9 +429,9 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Extensions
 
         internal static string RemoveDotTrailingZeroString(this string str)
         {
-            string value = str.IndexOf('.') == -1 ? str : str.TrimEnd('.', '0');
+            string value = str.IndexOf('.') == -1 ? str : str.TrimEnd('0');
 
-            return !value.Contains(".") ? value : value.Replace(".", string.Empty);
+            return !value.EndsWith(".") ? value : value.Replace(".", string.Empty);
         }
 
         /// <summary>
