@@ -11,11 +11,12 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
     {
         internal string GetSymmetricSessionKey()
         {
-            Aes aes = Aes.Create("AES");
+            using (Aes aes = Aes.Create("AES"))
+            {
+                aes.GenerateKey();
 
-            aes.GenerateKey();
-
-            return Convert.ToBase64String(aes.Key);
+                return Convert.ToBase64String(aes.Key);
+            }
         }
 
         /// <summary>

@@ -15,11 +15,12 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
         }
         internal string CreateSessionKey()
         {
-            AesCryptoServiceProvider aesCryptoServiceProvider = new AesCryptoServiceProvider();
+            using (AesCryptoServiceProvider aesCryptoServiceProvider = new AesCryptoServiceProvider())
+            {
+                aesCryptoServiceProvider.GenerateKey();
 
-            aesCryptoServiceProvider.GenerateKey();
-
-            return Convert.ToBase64String(aesCryptoServiceProvider.Key);
+                return Convert.ToBase64String(aesCryptoServiceProvider.Key);
+            }
         }
 
         internal string EncryptDataSymetrically(string plainText, string key)
@@ -136,15 +137,16 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
 
                 string decryptedText = string.Empty;
 
-                X509Certificate2 x = new X509Certificate2(privateKey, privateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                using (X509Certificate2 x = new X509Certificate2(privateKey, privateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable))
+                {
+                    RSACryptoServiceProvider rsaCryptoServiceProvider = (RSACryptoServiceProvider)x.PrivateKey;
 
-                RSACryptoServiceProvider rsaCryptoServiceProvider = (RSACryptoServiceProvider)x.PrivateKey;
+                    byte[] decryptedData = null;
 
-                byte[] decryptedData = null;
+                    decryptedData = rsaCryptoServiceProvider.Decrypt(cipheredBytes, false);
 
-                decryptedData = rsaCryptoServiceProvider.Decrypt(cipheredBytes, false);
-
-                decryptedText = Encoding.UTF8.GetString(decryptedData);
+                    decryptedText = Encoding.UTF8.GetString(decryptedData);
+                }
 
                 return decryptedText;
             }
@@ -175,9 +177,10 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
 
                 string signedData = string.Empty;
 
-                X509Certificate2 x = new X509Certificate2(privateKey, privateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
-
-                return _signatureUtil.SignedData(x, plainText);
+                using (X509Certificate2 x = new X509Certificate2(privateKey, privateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable))
+                {
+                    return _signatureUtil.SignedData(x, plainText);
+                }
             }
             catch (Exception)
             {

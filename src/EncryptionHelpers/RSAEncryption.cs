@@ -48,7 +48,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
 
                 string decryptedText = string.Empty;
 
-                using (X509Certificate2Util x = new X509Certificate2Util(encryptionDecryptionParams.PrivateKey, encryptionDecryptionParams.PrivateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet))
+                using (X509Certificate2Util x = new X509Certificate2Util(encryptionDecryptionParams.PrivateKey, encryptionDecryptionParams.PrivateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable))
                 {
                     x.MachineKeyPath = encryptionDecryptionParams.MachineKeyPath;
                     RSACryptoServiceProvider rsaCryptoServiceProvider = (RSACryptoServiceProvider)x.PrivateKey;
@@ -74,7 +74,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
             try
             {
                 string signedData = string.Empty;
-                using (X509Certificate2Util x = new X509Certificate2Util(encryptionDecryptionParams.PrivateKey, encryptionDecryptionParams.PrivateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet))
+                using (X509Certificate2Util x = new X509Certificate2Util(encryptionDecryptionParams.PrivateKey, encryptionDecryptionParams.PrivateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable))
                 {
                     signedData = _signatureUtil.SignedData(x, encryptionDecryptionParams.PlainText);
                 }

@@ -49,6 +49,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
             catch (Exception)
             {
             }
+            base.Dispose();
         }
 
         #endregion
