@@ -146,8 +146,8 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
             a66SearchInCkycRequest.SessionKey = encryptedDataWithAESSessionKey.Item2;
             a66SearchInCkycRequest.RequestData = encryptedDataWithAESSessionKey.Item1;
 
-            var a66SearchOutCkycRequestXML = _xmlUtils.ToXML(a66SearchInCkycRequest);
-            var signedXmlData = SignXmlData(a66WebClientModel._privateKey, a66WebClientModel._privateKeyPassword, a66SearchOutCkycRequestXML);
+            var a66SearchInCkycRequestXML = _xmlUtils.ToXML(a66SearchInCkycRequest);
+            var signedXmlData = SignXmlData(a66WebClientModel._privateKey, a66WebClientModel._privateKeyPassword, a66SearchInCkycRequestXML);
 
             return signedXmlData;
         }
@@ -212,8 +212,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
 
                         // The decrypted payload's RequestStatus decides the final status whenever
                         // it parses.
-                        bool isInnerResponseStatus = innerResponseModel.RequestStatus.HasContent() && innerResponseModel.RequestStatus.EqualsCaseInsensitive("Rejected by TW") 
-                                                        || innerResponseModel.RequestStatus.HasContent() && innerResponseModel.RequestStatus.EqualsCaseInsensitive("Rejected by TW");
+                        bool isInnerResponseStatus = innerResponseModel.RequestStatus.HasContent() && innerResponseModel.RequestStatus.EqualsCaseInsensitive("Rejected by TW");
                         a66ClientResponseModel.RequestStatus = isInnerResponseStatus ? RequestStatusEnum.Unexpected_Error : RequestStatusEnum.Processed;
                     }
                     else

@@ -162,8 +162,8 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
             a67CKYCDownloadFromRequestModel.SessionKey = encryptedDataWithAESSessionKey.Item2;
             a67CKYCDownloadFromRequestModel.RequestData = encryptedDataWithAESSessionKey.Item1;
 
-            var a67SearchOutCkycRequestXML = _xmlUtils.ToXML(a67CKYCDownloadFromRequestModel);
-            var signedXmlData = SignXmlData(a67WebClientModel._privateKey, a67WebClientModel._privateKeyPassword, a67SearchOutCkycRequestXML);
+            var a67DownloadFromCkycRequestXML = _xmlUtils.ToXML(a67CKYCDownloadFromRequestModel);
+            var signedXmlData = SignXmlData(a67WebClientModel._privateKey, a67WebClientModel._privateKeyPassword, a67DownloadFromCkycRequestXML);
 
             return signedXmlData;
         }
@@ -285,15 +285,13 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
                         a67ClientResponseModel.CKYCNumberofRelatedPersons = innerResponseModel.CKYCNumberofRelatedPersons;
                         a67ClientResponseModel.CKYCNumberofImages = innerResponseModel.CKYCNumberofImages;
                         a67ClientResponseModel.CKYCIDDetails = innerResponseModel.CKYCIDDetails;
-                        a67ClientResponseModel.CKYCIDDetails = innerResponseModel.CKYCIDDetails;
                         a67ClientResponseModel.CKYCRelatedPersonDetails = innerResponseModel.CKYCRelatedPersonDetails;
                         a67ClientResponseModel.CKYCImageDetails = innerResponseModel.CKYCImageDetails;
 
                         // Overrides the status set above using the decrypted payload's own
                         // RequestStatus, so an inner rejection wins even when the outer envelope
                         // was accepted.
-                        bool isInnerResponseStatus = innerResponseModel.RequestStatus.HasContent() && innerResponseModel.RequestStatus.EqualsCaseInsensitive("Rejected by TW")
-                                                        || innerResponseModel.RequestStatus.HasContent() && innerResponseModel.RequestStatus.EqualsCaseInsensitive("Rejected by TW");
+                        bool isInnerResponseStatus = innerResponseModel.RequestStatus.HasContent() && innerResponseModel.RequestStatus.EqualsCaseInsensitive("Rejected by TW");
                         a67ClientResponseModel.RequestStatus = isInnerResponseStatus ? RequestStatusEnum.Unexpected_Error : RequestStatusEnum.Processed;
 
                     }

@@ -20,7 +20,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Models.A67.ClientModel
         /// Checks run in parameter order, so the first missing value decides the message. Key
         /// arrays are only checked for null, so an empty array is accepted.
         /// </summary>
-        public A67ClientRequestModel(string apiToken, byte[] privateKey, byte[] publicKey, A67RequestData a66RequestData, string privateKeyPassword,
+        public A67ClientRequestModel(string apiToken, byte[] privateKey, byte[] publicKey, A67RequestData a67RequestData, string privateKeyPassword,
             string apiURL)
         {
             // HasContent is used for the strings, while the arrays and request data only get a
@@ -40,7 +40,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Models.A67.ClientModel
                 throw new Exception("Token PublicKey cannot be empty");
             }
 
-            if (a66RequestData == null)
+            if (a67RequestData == null)
             {
                 throw new Exception("Token A66RequestData cannot be empty");
             }
@@ -60,7 +60,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Models.A67.ClientModel
             this._token = apiToken;
             this._privateKey = privateKey;
             this._publicKey = publicKey;
-            this._requestModel = a66RequestData;
+            this._requestModel = a67RequestData;
             this._privateKeyPassword = privateKeyPassword;
             this._apiUrl = apiURL;
         }
