@@ -9,10 +9,10 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
     /// </summary>
     public class BaseAPIWebClient
     {
-        #region Attrubutes
+        #region Attributes
 
-        private RSAEncryption _rSAEncryption;
-        private AESEncryption _aESEncryption;
+        private RSAEncryption _rsaEncryption;
+        private AESEncryption _aesEncryption;
         private EncryptionUtils _encryptionUtils; 
 
         #endregion
@@ -20,8 +20,8 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
         #region Constructor
         public BaseAPIWebClient()
         {
-            _rSAEncryption = new RSAEncryption();
-            _aESEncryption = new AESEncryption();
+            _rsaEncryption = new RSAEncryption();
+            _aesEncryption = new AESEncryption();
             _encryptionUtils = new EncryptionUtils();
         }         
         #endregion
@@ -34,22 +34,22 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
         /// </summary>
         internal Tuple<string, string> EncryptRequestDataAndSessionKey(string requestData, byte[] publicKey)
         {
-             var sessionKey = _aESEncryption.GetSymmetricSessionKey();
+             var sessionKey = _aesEncryption.GetSymmetricSessionKey();
             var encryptionParamModel = new EncryptionDecryptionParameter
             {
                 PlainText = requestData,
                 SharedKey = sessionKey
             };
-            var encryptedData = _aESEncryption.EncryptData(encryptionParamModel);
+            var encryptedData = _aesEncryption.EncryptData(encryptionParamModel);
 
             encryptionParamModel = new EncryptionDecryptionParameter
             {
                 PlainText = sessionKey,
                 PublicKey = publicKey
             };
-            var encrptedSessionKey = _rSAEncryption.EncryptData(encryptionParamModel);
+            var encryptedSessionKey = _rsaEncryption.EncryptData(encryptionParamModel);
 
-            return new Tuple<string, string>(encryptedData, encrptedSessionKey);
+            return new Tuple<string, string>(encryptedData, encryptedSessionKey);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.WebClients.APIWebClients
                 PrivateKeyPassword = privateKeyPassword,
                 PrivateKey = privateKey
             };
-            return _rSAEncryption.SignData(encryptionParamModel);
+            return _rsaEncryption.SignData(encryptionParamModel);
         }
 
         /// <summary>
