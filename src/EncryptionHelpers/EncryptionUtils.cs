@@ -141,9 +141,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
                 {
                     RSACryptoServiceProvider rsaCryptoServiceProvider = (RSACryptoServiceProvider)x.PrivateKey;
 
-                    byte[] decryptedData = null;
-
-                    decryptedData = rsaCryptoServiceProvider.Decrypt(cipheredBytes, false);
+                    byte[] decryptedData = rsaCryptoServiceProvider.Decrypt(cipheredBytes, false);
 
                     decryptedText = Encoding.UTF8.GetString(decryptedData);
                 }
@@ -174,8 +172,6 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
                 {
                     throw new ApplicationException("Data is required for signing.");
                 }
-
-                string signedData = string.Empty;
 
                 using (X509Certificate2 x = new X509Certificate2(privateKey, privateKeyPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable))
                 {

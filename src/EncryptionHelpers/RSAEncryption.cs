@@ -53,9 +53,7 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers
                     x.MachineKeyPath = encryptionDecryptionParams.MachineKeyPath;
                     RSACryptoServiceProvider rsaCryptoServiceProvider = (RSACryptoServiceProvider)x.PrivateKey;
 
-                    byte[] decryptedData = null;
-
-                    decryptedData = rsaCryptoServiceProvider.Decrypt(cipheredBytes, false);
+                    byte[] decryptedData = rsaCryptoServiceProvider.Decrypt(cipheredBytes, false);
                     decryptedText = Encoding.UTF8.GetString(decryptedData);
                 }
                 return decryptedText;

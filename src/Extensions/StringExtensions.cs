@@ -375,35 +375,33 @@ namespace ZALVINIA.LanviTix.SDK.CKYC.Extensions
         }
 
         /// <summary>
-        /// This method return the only string which is inside in between demiliters
+        /// This method return the only string which is inside in between delimiters
         /// </summary>
         /// <param name="str">This parameter takes string as input</param>
         /// <returns>This method returns string value.</returns>
-        internal static string GetInBetweenString(this string str, char startDemiliter, char endDimiliter)
+        internal static string GetInBetweenString(this string str, char startDelimiter, char endDelimiter)
         {
-            char openSquareParanthesisRange = startDemiliter;
-            char closingSquareParanthesesRange = endDimiliter;
             bool CanStringAppend = false;
-            string p = "";
+            string inBetweenString = "";
 
-            foreach (var i in str)
+            foreach (var ch in str)
             {
-                if (i == openSquareParanthesisRange)
+                if (ch == startDelimiter)
                 {
                     CanStringAppend = true;
 
                 }
-                if (i == closingSquareParanthesesRange)
+                if (ch == endDelimiter)
                 {
                     CanStringAppend = false;
                 }
-                if ((CanStringAppend == true) && (i != openSquareParanthesisRange))
+                if ((CanStringAppend == true) && (ch != startDelimiter))
                 {
-                    p = p + i;
+                    inBetweenString = inBetweenString + ch;
 
                 }
             }
-            return p;
+            return inBetweenString;
         }
 
         internal static string CheckStringNullOrEmpty(this string obj)

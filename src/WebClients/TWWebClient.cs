@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using ZALVINIA.LanviTix.SDK.CKYC.EncryptionHelpers;
 
